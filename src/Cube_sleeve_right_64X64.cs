@@ -1,0 +1,88 @@
+using UnityEngine;
+
+/// <summary>
+/// Maps the cube faces to a 4-texel-wide sleeve strip, 16 texels above the bottom of the 64×64
+/// skin.
+/// </summary>
+public class cube_sleeve_right_64X64 : MonoBehaviour {
+
+	#region Fields
+	Texture2D textu;
+	byte[] imagByte;
+	
+	Mesh mesh;
+	
+	Vector2[] uvs;
+	
+	#endregion Fields
+	
+	#region Methods
+	// Use this for initialization
+	void Start ()
+	{
+		// .mesh gives a per-object copy, keeping the UV edits local.
+		mesh = GetComponent<MeshFilter>().mesh;
+		
+		// Requires the default 24-vertex cube layout.
+		uvs = mesh.uv;
+		
+		//Front
+		uvs[2] = new Vector2 (0.6875f, 437.5f / 1000.0f);
+		uvs[3] = new Vector2 (0.75f, 437.5f / 1000.0f);
+		uvs[0] = new Vector2 (0.6875f, 0.25f);
+		uvs[1] = new Vector2 (0.75f, 0.25f);
+		
+		//Right
+		uvs[11] = new Vector2 (0.8125f, 437.5f / 1000.0f);
+		uvs[10] = new Vector2 (0.875f, 437.5f / 1000.0f);
+		uvs[7] = new Vector2 (0.8125f, 0.25f);
+		uvs[6] = new Vector2 (0.875f, 0.25f);
+		
+		//Back
+		uvs[17] = new Vector2 (0.75f, 437.5f / 1000.0f);
+		uvs[18] = new Vector2 (0.8125f, 437.5f / 1000.0f);
+		uvs[16] = new Vector2 (0.75f , 0.25f);
+		uvs[19] = new Vector2 (0.8125f, 0.25f);
+		
+		//left
+		uvs[21] = new Vector2 (0.625f, 437.5f / 1000.0f);
+		uvs[22] = new Vector2 (0.6875f, 437.5f / 1000.0f);
+		uvs[20] = new Vector2 (0.625f, 0.25f);
+		uvs[23] = new Vector2 (0.6875f, 0.25f);
+		
+		//Top
+		uvs[4] = new Vector2 (0.6875f, 0.5f);
+		uvs[5] = new Vector2 (0.75f, 0.5f);
+		uvs[8] = new Vector2 (0.6875f, 437.5f / 1000.0f);
+		uvs[9] = new Vector2 (0.75f, 437.5f/ 1000.0f);
+		
+		//Bottom
+		uvs[15] = new Vector2 (0.75f, 0.5f);
+		uvs[13] = new Vector2 (0.8125f, 0.5f);
+		uvs[12] = new Vector2 (0.75f, 437.5f/1000.0f);
+		uvs[14] = new Vector2 (0.8125f, 437.5f / 1000.0f);
+		
+		// mesh.uv returned a copy, so assign it back.
+		mesh.uv = uvs;
+	}
+	
+	
+	/// <summary>
+	/// Quick tap: under 0.25 s and under 60 px of vertical drift, read from list_skins on
+	/// "skin_inapp".
+	/// </summary>
+	void OnMouseUp(){
+		if (Time.time - GameObject.Find ("skin_inapp").GetComponent<list_skins> ().timerTouchStart < 0.25f) {
+			if (Mathf.Abs (Input.mousePosition.y - GameObject.Find ("skin_inapp").GetComponent<list_skins> ().worldStartPoint0.y) < 60.0f) {
+
+				Vector3 uv_position = this.transform.parent.position;
+				Texture2D texture = this.GetComponent<Renderer>().material.mainTexture as Texture2D;
+				GameObject parentObject = this.transform.parent.gameObject;
+				GameObject cubeObject = this.transform.gameObject;
+				
+				GameObject.Find ("skin_inapp").GetComponent<list_skins> ().skinDetailShow (cubeObject);
+			}
+		}
+	}
+	#endregion Methods
+}
