@@ -58,6 +58,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
                 if (mapListSearchable == null || mapListSearchable.Length < 1)
                 {
                     StartCoroutine(globalsUpdate());
+                    StartCoroutine(fetchGlobalDirectories());
                     yield return new WaitForSeconds(2f);
                 }
                 else
@@ -79,7 +80,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
                         Transform panelContentChangeable = null;
                         foreach (Transform panelContent_dynamic_temp in panelContentChangeables) { if (panelContent_dynamic_temp.tag == "panelContent") { panelContentChangeable = panelContent_dynamic_temp; } }
 
-                        for (jGlobal = pagesCurrentMapLoading; jGlobal < jGlobalMax; jGlobal++)
+                        for (jGlobal = pagesCurrentMapLoading; jGlobal < jGlobalMax && jGlobal < mapListSearchable.Length / 2; jGlobal++)
                         {
                             counterWww_textu++;
 
