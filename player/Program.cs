@@ -84,11 +84,16 @@ namespace Player
 
 		static T Find<T>(string name)
 		{
-			GameObject g = GameObject.Find(name);
-			if (g == null) throw new ArgumentException("no active object " + name);
+			GameObject g = Find(name);
 			T found = g.GetComponent<T>();
 			if (found == null) throw new ArgumentException(name + " has no " + typeof(T).Name);
 			return found;
+		}
+
+		// By name or path as the code finds it, else by its whole name (a name may hold a '/').
+		static GameObject Find(string name)
+		{
+			return GameObject.Find(name) ?? Engine.SceneObjects(false).FirstOrDefault(g => g.name == name) ?? throw new ArgumentException("no active object " + name);
 		}
 
 		static void Click(string name, TextWriter output)
@@ -101,7 +106,7 @@ namespace Player
 		// Mouse down on the object, held for the seconds given, then up, moved by the pixels given.
 		static void Tap(string name, float seconds, float pixels)
 		{
-			GameObject g = GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
+			GameObject g = Find(name);
 			var at = new Vector3(540, 960, 0);
 			Engine.MouseDown(g, at);
 			Play(seconds);

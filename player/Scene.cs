@@ -166,7 +166,7 @@ namespace Player
 			var texture = new Texture2D(width, height) { name = name + ".png" };
 			foreach (Type part in parts)
 			{
-				GameObject partObject = Obj(part.Name.Replace("uv_skin_", string.Empty).Replace("cube_", string.Empty), skin);
+				GameObject partObject = Obj(part.Name.Replace("uv_skin_", string.Empty).Replace("cube_", string.Empty).Replace("_64X64", string.Empty), skin);
 				partObject.AddComponent<MeshFilter>();
 				partObject.AddComponent<MeshRenderer>().material.mainTexture = texture;
 				typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(part).Invoke(partObject, null);

@@ -134,6 +134,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 	// ------------------======**** MAP LIST
 
 	public void menuMainButtonMapListAll() {
+		mapListClonesDestroy();
 		isMapListFirst = true;
 		mapListCurrent = panelContent;
 		menuShow("mapList");
@@ -141,6 +142,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 
 	// Removes the previous page's map buttons and fills the page of the list on its panel.
 	void mapListPagesPreparing(string mapListType) {
+		if (mapListPopulateReferenceReturn != null) StopCoroutine(mapListPopulateReferenceReturn);
 		foreach (GameObject map in GameObject.FindGameObjectsWithTag("map")) {
 			Destroy(map);
 		}
@@ -150,6 +152,12 @@ public partial class menu : MonoBehaviour, IStoreListener
 
 		GameObject mapListPanel = panelContent;
 		string mapListTitle = string.Empty;
+		bool mapListLocal = false;
+		if (mapListType == "mapListScreenshot") {
+			mapListPanel = mapListScreenshot;
+			mapListTitle = " Select Screenshot:";
+			mapListLocal = true;
+		}
 		if (mapListType == "mapsFeatured") {
 			mapListPanel = mapListFeatured;
 			mapListTitle = " of Featured Maps: ";
@@ -158,7 +166,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 			mapListPanel = mapListSearch;
 			mapListTitle = " of Search Results: " + keywordGlobal;
 		}
-		mapListPopulateReference = mapListPopulate(mapListPanel, mapListType, mapListTitle, false, false);
+		mapListPopulateReference = mapListPopulate(mapListPanel, mapListType, mapListTitle, mapListLocal, false);
 		mapListPopulateReferenceReturn = StartCoroutine(mapListPopulateReference);
 	}
 

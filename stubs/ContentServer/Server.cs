@@ -14,10 +14,12 @@ namespace ContentServer
 {
 	public static class Server
 	{
-		public static readonly string contentRoot = FindContent();
+		public static string contentRoot = FindContent();
 
-		public static WebApplication Start(int port, string uploads)
+		// Serves stubs/content, or the copy of it given.
+		public static WebApplication Start(int port, string uploads, string content = null)
 		{
+			contentRoot = Path.GetFullPath(content ?? contentRoot);
 			WebApplicationBuilder builder = WebApplication.CreateSlimBuilder();
 			builder.Logging.ClearProviders();
 			WebApplication app = builder.Build();

@@ -80,12 +80,12 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		// Active objects only. "a/b" finds an object named a with a child named b.
+		// Active objects only, the latest made first. "a/b" finds an object named a with a child named b.
 		public static GameObject Find(string name)
 		{
 			if (name == null) return null;
 			string[] path = name.Trim('/').Split('/');
-			foreach (GameObject g in Engine.SceneObjects(false).Where(o => o.name == path[0]))
+			foreach (GameObject g in Engine.roots.AsEnumerable().Reverse().SelectMany(r => Engine.Walk(r, false)).Where(o => o.name == path[0]))
 			{
 				GameObject current = g;
 				for (int i = 1; current != null && i < path.Length; i++)
