@@ -278,6 +278,8 @@ public partial class menu : MonoBehaviour, IStoreListener {
 
         imageMapSubmitScreenshotPreview2.sprite = screenshotTextu;
         panelDetailsSchematicScreenshot = screenshotTextu;
+        directoryRead();
+        mapSubmitIsHuman();
     }
 
     private void mapDetailShow (string mapNameMapDetail, Sprite screenshotDetail, string mapTitleDetail)

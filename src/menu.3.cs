@@ -307,6 +307,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 				}
 
 				IAPReturnMenu = "menuMain";
+				iapBuyNonConsumable();
 				break;
 			case "rateApp":
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.mapstudio.mccapes");//dont use target blank this blocks the usual ux
@@ -330,6 +331,10 @@ public partial class menu : MonoBehaviour, IStoreListener
 				{
 					textMainMenuRestore.text = "Restoring your purchase, please wait ...";
 				}
+				m_StoreExtensionProvider.GetExtension<IAppleExtensions>().RestoreTransactions((restored) => {
+					if (restored) onTransactionsRestored(restored);
+					else if (textMainMenuRestore) textMainMenuRestore.text = buttonRestoreText;
+				});
 				break;
 			case "helpVideo":
 				Application.OpenURL("https://www.youtube.com/watch?v=QnKM4t8paWU&feature=youtu.be&rel=0");
@@ -548,25 +553,25 @@ public partial class menu : MonoBehaviour, IStoreListener
 		mapListScreenshot.transform.tag = "mapListScreenshot"; //give the cloned gameobject this tag for later removal with the tag
 		mapListCurrent = mapListScreenshot;
 		mapListCurrent.SetActive(true);
-		mapListPopulateReference = mapListPopulate(mapListScreenshot, "mapListScreenshot", " Select Screenshot:", true, false);
-		mapListPopulateReferenceReturn = StartCoroutine(mapListPopulateReference);
+		pagesPageNumberToContinue = 1;
+		mapListPagesPreparing("mapListScreenshot");
 	}
 	void screenshotsRead()
 	{
-		string folderPath = string.Empty;
+		string folderPath = Application.persistentDataPath + "/screenshots/";
 
 		string path = folderPath;
 		DirectoryInfo d = new DirectoryInfo(path);
 		FileInfo[] Files = d.GetFiles("*.png");
 		screenshotsResults = null;
 		// Sized to the exact file count, one row per PNG: column 0 holds the file's string form,
-		// and column 1 holds path plus that string. With no files, the table is 0 by 2.
+		// and column 1 holds its full path. With no files, the table is 0 by 2.
 		screenshotsResults = new string[Files.Length, 2];
 		int i = 0;
 		foreach (FileInfo file in Files)
 		{
 			screenshotsResults[i, 0] = file.ToString();
-			screenshotsResults[i, 1] = path + file.ToString();
+			screenshotsResults[i, 1] = file.FullName;
 			i++;
 		}
 	}
@@ -632,9 +637,17 @@ public partial class menu : MonoBehaviour, IStoreListener
 		// cancel handler and the panelLimits case turn it back on.
 		panelLimitsButtonIAPButton.interactable = false;
 		IAPReturnMenu = "mapInstall";
+		iapBuyNonConsumable();
 	}
 	public void panelLimitsVideoReward()
 	{
+		// The map chosen now is installed once the video has been watched to the end.
+		rewardVideoWatched = false;
+		rewardVideoWatchedMapName = schematicsSelected;
+		rewardVideoWatchedMapTitle = schematicTitle;
+		rewardVideoWatchedScreenshot = schematicScreenshot;
+		GameObject.Find("buttonPanelLimitsRewardVideo").GetComponentInChildren<Text>().text = "Loading the video, please wait ...";
+		showAdmobRewarded();
 	}
 
 	//message handling system - to inform users about any new happenings
@@ -700,7 +713,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 		pagesPageNumberToContinue = pagesPageNumberToContinue + 1;
 		pagesCurrentPage = pagesCurrentPage + 1;
 
-		mapListPagesPreparing("mapsAll");
+		mapListPagesPreparing(mapListType);
 
 		// Logs the page being left. For example, Next on page 3 records "3" and moves to 4.
 		int tempPageIntValue = pagesCurrentPage - 1;
@@ -719,7 +732,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 		pagesPageNumberToContinue = pagesPageNumberToContinue - 1;
 		pagesCurrentPage = pagesCurrentPage - 1;
 
-		mapListPagesPreparing("mapsAll");
+		mapListPagesPreparing(mapListType);
 		// Likewise logs the page being left. Prev on page 4 records "4".
 		int tempPageIntValue = pagesCurrentPage + 1;
 		ce.eventRecord("buttonPrevPage", "v2_group", tempPageIntValue.ToString(), 0, 0);

@@ -51,24 +51,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 				// Splits on '\n' only, so a '\r' from CRLF line endings stays on the end of each
 				// line.
 				directoriesListIlkAyrim = directoriesListFetchRequest.text.Split ("\n" [0]);
-				// Has one row per line, but only lines with a title are filled, packed from row 0;
-				// the trailing rows stay null.
-				directoriesListSearchable = new string[directoriesListIlkAyrim.Length, 2];
-				
-				int i = 0;
-				
-				foreach (string eachMapDataLine in directoriesListIlkAyrim) {
-			
-					// Empty pieces are dropped, so a line needs two non-empty parts; parts after
-					// the second are ignored.
-					tempExplodeDirectoryPlusMapTitle = eachMapDataLine.Split (stringSeparator, System.StringSplitOptions.RemoveEmptyEntries);
-				
-					if (tempExplodeDirectoryPlusMapTitle.Length > 1) {
-						directoriesListSearchable [i, 0] = tempExplodeDirectoryPlusMapTitle [0];
-						directoriesListSearchable [i, 1] = tempExplodeDirectoryPlusMapTitle [1];
-						i++;
-					}
-				}
+				directoriesListSearchable = globalsListSearchable (directoriesListIlkAyrim);
 			}
 		}
 		
@@ -86,12 +69,38 @@ public partial class menu : MonoBehaviour, IStoreListener
 				mapsFeaturedRequest = new WWW (tempURL_cloudfront_featured);
 				yield return mapsFeaturedRequest;
 			}
-			
+
+			if (string.IsNullOrEmpty(mapsFeaturedRequest.error)) {
+				mapsFeaturedListIlkAyrim = mapsFeaturedRequest.text.Split ("\n" [0]);
+				mapsFeaturedTwoDimensional = globalsListSearchable (mapsFeaturedListIlkAyrim);
+			}
 		}
 
 		// Reset to 100 whether or not either fetch succeeded.
 		menu.mapsNumber = 100;
 
+	}
+
+	// Has one row per line, but only lines with a title are filled, packed from row 0;
+	// the trailing rows stay null.
+	string[,] globalsListSearchable(string[] listLines){
+		string[,] listSearchable = new string[listLines.Length, 2];
+		
+		int i = 0;
+		
+		foreach (string eachMapDataLine in listLines) {
+	
+			// Empty pieces are dropped, so a line needs two non-empty parts; parts after
+			// the second are ignored.
+			tempExplodeDirectoryPlusMapTitle = eachMapDataLine.Split (stringSeparator, System.StringSplitOptions.RemoveEmptyEntries);
+		
+			if (tempExplodeDirectoryPlusMapTitle.Length > 1) {
+				listSearchable [i, 0] = tempExplodeDirectoryPlusMapTitle [0];
+				listSearchable [i, 1] = tempExplodeDirectoryPlusMapTitle [1];
+				i++;
+			}
+		}
+		return listSearchable;
 	}
 
 	public void buttonCpOpenAppUrl(){

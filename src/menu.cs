@@ -704,6 +704,8 @@ public partial class menu : MonoBehaviour, IStoreListener {
         }
     }
     void requestAdmobBanner(){
+        bannerView = new BannerView(admobAndBannerID, AdSize.Banner, AdPosition.Bottom);
+        bannerView.LoadAd(new AdRequest.Builder().Build());
     }
 
     void showAdmobInter(){
@@ -735,11 +737,19 @@ public partial class menu : MonoBehaviour, IStoreListener {
         interstitial.LoadAd(request1);
     }
 
+    // A video not loaded yet is requested, and shown once it has loaded.
     void showAdmobRewarded(){
+        if (rewardBasedVideo.IsLoaded()) {
+            rewardBasedVideo.Show();
+        } else {
+            requestAdmobRewarded();
+        }
     }
 
     void requestAdmobRewarded()
     {
+        rewardedAdIsRequested = true;
+        rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), admobAndRewardID);
     }
 
     // map zip directory or file
