@@ -83,13 +83,15 @@ namespace Tests
 			finally { Console.SetOut(standardOutput); }
 		}
 
-		// Plays frames until the screen shows the text; returns the screen.
-		public static string WaitFor(string text, float seconds = 10)
+		// Plays frames until the screen shows the text (and meets the condition); returns the screen.
+		public static string WaitFor(string text, Func<string, bool> condition = null, float seconds = 10)
 		{
 			var clock = Stopwatch.StartNew();
+			Func<string, bool> shown = s => s.Contains(text) && (condition == null || condition(s));
 			string screen;
-			while (!(screen = Run("screen")).Contains(text) && clock.Elapsed.TotalSeconds < seconds) Run("wait 0.1");
+			while (!shown(screen = Run("screen")) && clock.Elapsed.TotalSeconds < seconds) Run("wait 0.1");
 			Assert.Contains(text, screen);
+			Assert.True(shown(screen), screen);
 			return screen;
 		}
 
