@@ -18,6 +18,14 @@ namespace Tests
 			Assert.DoesNotContain("panelCp", App.Run("screen"));
 			Assert.Equal(1, PlayerPrefs.GetInt("ce_cpOpenUrlClicked_v2_group_https://apps.example/other-maps-app"));
 			Assert.DoesNotContain("panelCp", App.Run("menuShow cpFirstTime", "wait 1", "screen"));
+
+			App.Start(newData: false);
+			App.Run("menuShow cpFirstTime");
+			App.WaitFor("panelCp");
+			App.Run("click buttonCpCancel");
+			Assert.Contains("mapList [canvas ScreenSpaceCamera]", App.Run("wait 0.1", "screen"));
+			App.Start(newData: false);
+			Assert.Equal(1, PlayerPrefs.GetInt("ce_cpCancelClicked_v2_group_https://apps.example/other-maps-app\n"));
 		}
 
 		[Fact]

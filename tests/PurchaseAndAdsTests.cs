@@ -23,6 +23,8 @@ namespace Tests
 		public void EachBuyIsAnsweredUnpaidAndPutsItsButtonBack()
 		{
 			StartOnTheDetails("0001");
+			Assert.Contains("panelDialogLocationIAP", App.Run("menuShow locationIAP", "screen"));
+			Assert.Equal(1, PlayerPrefs.GetInt("ce_iapShowInSchematicDetailsClicked_v2_group_v2_val"));
 			Assert.Contains("Store: purchase of net.example.mcbuilder.unlocklocation answered unpaid", App.Run("menuShow mainMenuIAP"));
 			Assert.Contains("mainMenuButtonIAP [button]\n    Text \"Remove Ads & Limits\"", App.Run("screen"));
 

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -100,7 +101,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return false; }
 	}
 
-	// Kept in a file under persistentDataPath, written at each change.
+	// Kept in a file under persistentDataPath (PlayerPrefs.txt, a key and its value a line), written at each change.
 	public static class PlayerPrefs
 	{
 		static string loadedFrom;
@@ -112,20 +113,22 @@ namespace UnityEngine
 			if (loadedFrom != file)
 			{
 				loadedFrom = file;
-				values = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('\t')).ToDictionary(p => p[0], p => p[1]) : new Dictionary<string, string>();
+				values = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('\t')).ToDictionary(p => Regex.Unescape(p[0]), p => Regex.Unescape(p[1])) : new Dictionary<string, string>();
 			}
 			return values;
 		}
 		static void Set(string key, string value)
 		{
-			Values()[key] = value.Replace('\t', ' ').Replace('\n', ' ');
+			Values()[key] = value;
 			Save();
 		}
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
-			File.WriteAllLines(file, Values().Select(p => p.Key + "\t" + p.Value));
+			File.WriteAllLines(file, Values().Select(p => Escape(p.Key) + "\t" + Escape(p.Value)));
 		}
+		// One line a pair: backslashes, tabs and line ends are written as escapes.
+		static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\r", "\\r").Replace("\n", "\\n"); }
 		public static bool HasKey(string key) { return Values().ContainsKey(key); }
 		public static int GetInt(string key, int defaultValue = 0) { return Values().TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }

@@ -16,6 +16,7 @@ namespace UnityEngine
 		internal static readonly List<(Object target, float time)> destroyQueue = new List<(Object, float)>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
+		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		static readonly Stopwatch clock = Stopwatch.StartNew();
 		static int frame;
 		static GameObject mouseTarget;
@@ -50,9 +51,12 @@ namespace UnityEngine
 		// an exception is logged and the frame goes on, as in the engine.
 		internal static void Call(MonoBehaviour b, string message)
 		{
-			MethodInfo m = null;
-			for (Type t = b.GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType)
-				m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			if (!messages.TryGetValue((b.GetType(), message), out MethodInfo m))
+			{
+				for (Type t = b.GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType)
+					m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				messages[(b.GetType(), message)] = m;
+			}
 			if (m == null) return;
 			try { object result = m.Invoke(b, null); if (result is IEnumerator routine) b.StartCoroutine(routine); }
 			catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
