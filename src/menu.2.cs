@@ -47,7 +47,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
                 Button tempButtonNext = GameObject.Find ("buttonMapListNextPage").GetComponent<Button> ();
                 if (tempButtonNext && currentMapListSearchable != null)
                 {
-                    if (pagesPageNumberToContinue >= currentMapListSearchable.Length / 2 / pagesMapsPerPage) { tempButtonNext.enabled = false; }
+                    if (pagesPageNumberToContinue >= mapListPagesCount (currentMapListSearchable)) { tempButtonNext.enabled = false; }
                     else { tempButtonNext.enabled = true; }
                 }
                 // paging
@@ -65,7 +65,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
                 {
                     Transform[] mapListSearchHeaders = panelName.GetComponentsInChildren<Transform> ();
                     Text mapListSearchHeaderText = null;
-                    foreach (Transform header in mapListSearchHeaders) { if (header.tag == "textMapListHeader") { mapListSearchHeaderText = header.GetComponentInChildren<Text>(); mapsNumber = mapListSearchable.Length / 2 / pagesMapsPerPage; if (mapListSearchable.Length / 2 / pagesMapsPerPage > 0) { mapListSearchHeaderText.text = "Page: " + pagesPageNumberToContinue + "/" + (mapListSearchable.Length / 2 / pagesMapsPerPage) + panelTitle; } else { mapListSearchHeaderText.text = "Page: " + pagesPageNumberToContinue + "/1" + panelTitle; } } }
+                    foreach (Transform header in mapListSearchHeaders) { if (header.tag == "textMapListHeader") { mapListSearchHeaderText = header.GetComponentInChildren<Text>(); mapsNumber = mapListPagesCount (mapListSearchable); if (mapListPagesCount (mapListSearchable) > 0) { mapListSearchHeaderText.text = "Page: " + pagesPageNumberToContinue + "/" + (mapListPagesCount (mapListSearchable)) + panelTitle; } else { mapListSearchHeaderText.text = "Page: " + pagesPageNumberToContinue + "/1" + panelTitle; } } }
 
                     if (scrollBarWidth == 0) { scrollBarAdjustWidth (); }
                     Transform[] loadingBtnsTrans = null;
@@ -158,9 +158,9 @@ public partial class menu : MonoBehaviour, IStoreListener {
                                 }
                             }
 
-                            mapsNumber = mapListSearchable.Length / 2 / pagesMapsPerPage;
-                            if (mapListSearchable.Length / 2 / pagesMapsPerPage > 0)
-                            { mapListSearchHeaderText.text = "Page: " + pagesPageNumberToContinue + "/" + (mapListSearchable.Length / 2 / pagesMapsPerPage) + panelTitle; }
+                            mapsNumber = mapListPagesCount (mapListSearchable);
+                            if (mapListPagesCount (mapListSearchable) > 0)
+                            { mapListSearchHeaderText.text = "Page: " + pagesPageNumberToContinue + "/" + (mapListPagesCount (mapListSearchable)) + panelTitle; }
                             else { mapListSearchHeaderText.text = "Page: " + pagesPageNumberToContinue + "/1" + panelTitle; }
 
                             pagesCurrentMapLoading++;

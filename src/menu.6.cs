@@ -140,6 +140,13 @@ public partial class menu : MonoBehaviour, IStoreListener
 		menuShow("mapList");
 	}
 
+	// The pages that the list's filled rows (packed from row 0) take, the last one part-filled.
+	int mapListPagesCount(string[,] mapList) {
+		int filledRows = 0;
+		while (filledRows < mapList.GetLength(0) && mapList[filledRows, 0] != null) filledRows++;
+		return (filledRows + pagesMapsPerPage - 1) / pagesMapsPerPage;
+	}
+
 	// Removes the previous page's map buttons and fills the page of the list on its panel.
 	void mapListPagesPreparing(string mapListType) {
 		if (mapListPopulateReferenceReturn != null) StopCoroutine(mapListPopulateReferenceReturn);
@@ -335,8 +342,8 @@ public partial class menu : MonoBehaviour, IStoreListener
 		return pos == -1 ? 0 : 256 * schematicBytes[pos + tagNameBytes.Length] + schematicBytes[pos + tagNameBytes.Length + 1];
 	}
 
-	// Readies the install panel and starts the install, unless one is already running: shematicsLoad
-	// calls this too when it finds the panel's objects missing.
+	// Readies the install panel and starts the install, in place of any earlier run (one that a page
+	// turn stopped included), unless shematicsLoad itself calls this when it finds the panel's objects missing.
 	void schematicInstalling() {
 		mapInstall.SetActive(true);
 		FillingObject_1 = GameObject.Find("FillingObject_1");
@@ -348,11 +355,24 @@ public partial class menu : MonoBehaviour, IStoreListener
 		schematicInstallResultImage = GameObject.Find("imageSchematicInstallResult").GetComponent<Image>();
 		schematicInstallResultImage.sprite = schematicScreenshot;
 
-		if (isSchematicInstallationCanceled || shematicsLoadReference == null) {
+		if (!shematicsLoadStepping) {
+			if (shematicsLoadReferenceReturn != null) StopCoroutine(shematicsLoadReferenceReturn);
 			isSchematicInstallationCanceled = false;
 			backupDirectoryPath = string.Empty;
 			shematicsLoadReference = shematicsLoad();
-			shematicsLoadReferenceReturn = StartCoroutine(shematicsLoadReference);
+			shematicsLoadReferenceReturn = StartCoroutine(shematicsLoadStepped(shematicsLoadReference));
+		}
+	}
+
+	bool shematicsLoadStepping;
+
+	// Runs the install one step at a time, noting while a step runs.
+	IEnumerator shematicsLoadStepped(IEnumerator install) {
+		while (true) {
+			shematicsLoadStepping = true;
+			try { if (!install.MoveNext()) yield break; }
+			finally { shematicsLoadStepping = false; }
+			yield return install.Current;
 		}
 	}
 

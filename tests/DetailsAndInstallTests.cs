@@ -78,6 +78,17 @@ namespace Tests
 				for (int x = 0; x < 16; x++)
 					for (int y = 0; y < 16; y++)
 						Assert.Equal(y < 3 ? schematic[blocks + y * 20 * 18 + z * 20 + x] : 0, section[1 + (z * 16 + x) * 16 + y]);
+
+			// A page turn stops the next install half-way; the install after it still runs.
+			App.Run("click buttonInstallResultBack", "click 0002/buttonDetails");
+			App.WaitFor("Width: 20");
+			App.Run("pick dropdownWorlds 1", "click buttonInstall", "mapListButtonNextPage");
+			App.WaitFor("\" Haunted Manor \"");
+			Assert.DoesNotContain("Medieval Village has been installed", App.Run("screen"));
+			App.Run("click 0011/buttonDetails");
+			App.WaitFor("textSchematicName \"Treehouse Retreat\"", s => s.Contains("Width: "));
+			App.Run("pick dropdownWorlds 1", "click buttonInstall");
+			App.WaitFor("Treehouse Retreat has been installed into");
 		}
 
 		[Fact]

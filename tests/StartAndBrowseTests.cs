@@ -18,36 +18,42 @@ namespace Tests
 			Assert.True(app.GetComponent<tests>() && app.GetComponent<cp>() && app.GetComponent<socialFb>());
 			Assert.True(tests.testsLoaded);
 			Assert.False(cp.cpIsShowed);
-			string screen = App.WaitFor("Page: 1/2");
+			string screen = App.WaitFor("Page: 1/3");
 			Assert.Contains("mapList [canvas ScreenSpaceCamera]", screen);
 			foreach (string hidden in new[] { "menuMain", "panelLimits", "panelMessages", "panelCp", "panelInAppContact", "panelInAppFeedback", "panelDialog", "mapDetailPanel", "panelInstallResultsSchematic", "imageMapSubmit", "mapSearchDialogImage" })
 				Assert.DoesNotContain(hidden, screen);
 		}
 
 		[Fact]
-		public void BrowsingPagesThroughAllMapsAndRecordsEachTurn()
+		public void BrowsingPagesThroughAllMapsToTheLastPartPageAndRecordsEachTurn()
 		{
 			App.NewData();
 			App.World("w1", "My World", "0 64 0");
 			App.Start(newData: false);
 			string page1 = App.WaitFor("\" Pirate Ship \"");
-			Assert.Contains("textMapListHeader \"Page: 1/2\"", page1);
+			Assert.Contains("textMapListHeader \"Page: 1/3\"", page1);
 			Assert.Equal(10, App.Count(page1, "textMapName"));
 			Assert.Equal(10, App.Count(page1, "[sprite 00"));
 			Assert.Contains("buttonMapListPrevPage [button, disabled]", page1);
 
 			App.Run("click buttonMapListNextPage");
 			string page2 = App.WaitFor("\" Haunted Manor \"");
-			Assert.Contains("textMapListHeader \"Page: 2/2\"", page2);
+			Assert.Contains("textMapListHeader \"Page: 2/3\"", page2);
 			Assert.Equal(10, App.Count(page2, "textMapName"));
 			Assert.DoesNotContain("Pirate Ship", page2);
-			Assert.Contains("buttonMapListNextPage [button, disabled]", page2);
+			Assert.Contains("buttonMapListNextPage [button]", page2);
 			Assert.Contains("buttonMapListPrevPage [button]", page2);
 			Assert.Equal(1, PlayerPrefs.GetInt("ce_buttonNextPage_v2_group_1"));
 
+			App.Run("click buttonMapListNextPage");
+			string page3 = App.WaitFor("\" Floating Garden \"");
+			Assert.Contains("textMapListHeader \"Page: 3/3\"", page3);
+			Assert.Equal(1, App.Count(page3, "textMapName"));
+			Assert.Contains("buttonMapListNextPage [button, disabled]", page3);
+
 			App.Run("click buttonMapListPrevPage");
-			App.WaitFor("\" Castle on the Hill \"");
-			Assert.Equal(1, PlayerPrefs.GetInt("ce_buttonPrevPage_v2_group_2"));
+			App.WaitFor("\" Haunted Manor \"", s => s.Contains("Page: 2/3"));
+			Assert.Equal(1, PlayerPrefs.GetInt("ce_buttonPrevPage_v2_group_3"));
 		}
 
 		[Fact]
