@@ -44,10 +44,10 @@ public class cube_sleeve_left_64X64 : MonoBehaviour {
 		uvs[19] = new Vector2 (0.9375f / 1.0f, 0.0f);
 		
 		//left
-		uvs[21] = new Vector2 (0.875f, 187.5f / 1000.0f);
-		uvs[22] = new Vector2 (0.9375f, 187.5f / 1000.0f);
-		uvs[20] = new Vector2 (0.875f, 0.0f);
-		uvs[23] = new Vector2 (0.9375f, 0.0f);
+		uvs[21] = new Vector2 (0.75f, 187.5f / 1000.0f);
+		uvs[22] = new Vector2 (0.8125f, 187.5f / 1000.0f);
+		uvs[20] = new Vector2 (0.75f, 0.0f);
+		uvs[23] = new Vector2 (0.8125f, 0.0f);
 		
 		//Top
 		uvs[4] = new Vector2 (0.8125f / 1.0f, 0.25f / 1.0f);

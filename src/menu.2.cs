@@ -102,17 +102,18 @@ public partial class menu : MonoBehaviour, IStoreListener {
                                 {
                                     internetCheck ();
                                     url_image = URL_cloudfront + mapListSearchable [jGlobal, 0] + ".jpg";
+                                    www.Dispose ();
                                     www = new WWW (url_image);
                                     yield return www;
                                 }
 
-                                if (string.IsNullOrEmpty (www.error) == false) { internetCheck (); }
+                                if (string.IsNullOrEmpty (www.error) == false) { internetCheck (); www.Dispose (); }
                                 else
                                 {
                                     newMapButton = Instantiate (mapButtonSample);
                                     newMap = newMapButton.GetComponent<mapButtonSample> ();
 
-                                    mapButtonSample.tag = "mapLoading";
+                                    newMapButton.tag = "mapLoading";
 
                                     Text newName = newMap.GetComponentInChildren<Text> ();
                                     mapName = mapListSearchable [jGlobal, 0];
@@ -206,7 +207,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
                 GameObject newMapButton = Instantiate (mapButtonSample);
                 mapButtonSample newMap = newMapButton.GetComponent<mapButtonSample>();
 
-                mapButtonSample.tag = "mapLoading";
+                newMapButton.tag = "mapLoading";
 
                 Text newName = newMap.GetComponentInChildren<Text> ();
                 if (mapDebuggingAyiklama==true) { newName.text = "" + mapName + "==>" + www_text.text;  } else { newName.text = " " + www_text.text + " "; }
@@ -368,6 +369,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
             if (string.IsNullOrEmpty (www_map.error) == false) {
 
                 url_www_map = URL_cloudfront + mapName4 + "/map.zip";
+                www_map.Dispose ();
                 www_map = null;
                 www_map = new WWW (url_www_map);
 
@@ -383,6 +385,12 @@ public partial class menu : MonoBehaviour, IStoreListener {
                     yield return null;
                 }
 
+                if (string.IsNullOrEmpty (www_map.error) == false) {
+                    mapInstallNameDynamic4.text = mapTitle4 + " could not be downloaded, please try again.";
+                    isMapDownloading = false;
+                    mapInstallingContinues = false;
+                    yield break;
+                }
             }
 
             mapInstallNameDynamic4.text = mapTitle4 + " is being installed, please wait!";
@@ -418,6 +426,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
             if (btnShareWithFriends)
             {
                 Button shareBtn = btnShareWithFriends.GetComponentInChildren<Button> ();
+                shareBtn.onClick.RemoveAllListeners ();
                 shareBtn.onClick.AddListener (() => { shareMapFromUnity (mapTitle4); });
                 Text shareBtnText = btnShareWithFriends.GetComponentInChildren<Text> ();
                 shareBtnText.text = "Share " + mapTitle4 + " with your friends.";

@@ -522,6 +522,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 		byte[] bytesScreenshot = panelDetailsSchematicScreenshot.texture.EncodeToPNG();
 		postForm.AddBinaryData("map_screenshot", bytesScreenshot, "screenshot.png", "image/png");
 		postForm.AddBinaryData("theFile", localFile.bytes, localFileName, "text/plain");
+		localFile.Dispose();
 
 		//send to the specified server
 		WWW upload = new WWW(this.mapSubmitURL, postForm);
@@ -545,6 +546,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 		{
 			textImageMapSubmitResultMessage.text = "Sorry there was an error when uploading your map! Error code: 0157";
 		}
+		upload.Dispose();
 	}
 	public void mapSubmitScreenshotsBrowse()
 	{

@@ -31,6 +31,10 @@ public partial class menu : MonoBehaviour, IStoreListener{
 
 			if (www.error != null) {
 				UnityEngine.Debug.Log(www.error);
+				www.Dispose();
+				schematicInstallFinished (false);
+				isSchematicInstallationCanceled = true;
+				yield break;
 			}
 
 			Debug.LogError ( " //==>LOOK to the MEMORY==>inside IEnumerator shematicsLoad(){, BEFORE-0,yield return new WaitForSeconds(7);==>//one thing==>2017-01-27_01_memory_kullanimi_cok_artti_line_by_line_sleep_yapiyoruz" );
@@ -50,7 +54,12 @@ public partial class menu : MonoBehaviour, IStoreListener{
 
 			var pathFileWrite = Application.persistentDataPath+"/"+schematicsSelected;
 			if (decompress_gzip_result > 0) Debug.LogError("gzip decompression: success " + decompress_gzip_result + ", pathFileWrite==>" + pathFileWrite);
-			else Debug.LogError("gzip decompression error: " + decompress_gzip_result);
+			else {
+				Debug.LogError("gzip decompression error: " + decompress_gzip_result);
+				schematicInstallFinished (false);
+				isSchematicInstallationCanceled = true;
+				yield break;
+			}
 			GC.Collect ();
 
 
@@ -84,6 +93,7 @@ public partial class menu : MonoBehaviour, IStoreListener{
 			
 			if (posWidth == -1) {
 				Application.Quit ();
+				yield break;
 			}
 			
 			
@@ -99,6 +109,7 @@ public partial class menu : MonoBehaviour, IStoreListener{
 			
 			if (posfindLength == -1) {
 				Application.Quit ();
+				yield break;
 			}
 			
 			var length = 256 * bt3 [posfindLength + ltemp.Length] + bt3 [posfindLength + ltemp.Length + 1];
@@ -113,6 +124,7 @@ public partial class menu : MonoBehaviour, IStoreListener{
 			
 			if (posHeight == -1) {
 				Application.Quit ();
+				yield break;
 			}
 
 			var height = 256 * bt3 [posHeight + htemp.Length] + bt3 [posHeight + htemp.Length + 1];
@@ -228,7 +240,7 @@ public partial class menu : MonoBehaviour, IStoreListener{
 						using (BinaryReader br = new BinaryReader (fs,new ASCIIEncoding())) {
 							
 							
-							byte[] bufferTemp = br.ReadBytes (1024 * 8);
+							byte[] bufferTemp = br.ReadBytes ((int)fs.Length);
 							
 							
 							Debug.LogError ( "==>//one thing==>2017-01-24_02_evelname.txt tek basina yetmiyor==>level.dat da LevelName pos + LevelName.Lenght + levelNameText.Lenght, chunkReadTemp.Length==>" + bufferTemp.Length);
@@ -277,7 +289,7 @@ public partial class menu : MonoBehaviour, IStoreListener{
 					
 					byte[] newLevelName_bytes = System.Text.Encoding.ASCII.GetBytes (newLevelName);
 					
-					if (newLevelName.Length <= levelNameLenght) {
+					if (newLevelName.Length == levelNameLenght) {
 						
 						for (var i = 0; i < newLevelName_bytes.Length; i++) {
 							levelDat2 [i + posLevelName + levelNameTemp.Length + 2] = newLevelName_bytes [i];
@@ -357,6 +369,9 @@ public partial class menu : MonoBehaviour, IStoreListener{
 					
 				} else {
 					Debug.LogError ( "//==>inside ELSE if (System.IO.File.Exists (backupLevelNameTxt)) {==>NOT EXiTS!!!");
+					schematicInstallFinished (false);
+					isSchematicInstallationCanceled = true;
+					yield break;
 				}
 
 				Debug.LogWarning ( " //==>inside buttonMceditorMapSubmit(){ ...-4 ..." );

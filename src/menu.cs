@@ -550,6 +550,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
         // Falls back to an object named "panelContent" when no object named "mapList" is active.
         if (panelContent == null) { // NOW main list
             panelContent = GameObject.Find("panelContent");
+            mapListCurrent = panelContent;
         }
 
         // Internet connection check for first game window(main menu window)
@@ -644,19 +645,6 @@ public partial class menu : MonoBehaviour, IStoreListener {
                 messageCheckAndroid();
             }
 
-        if (messageSuccess) {
-            // GUI.ModalWindow is an IMGUI call, and Unity only allows it inside OnGUI; called from
-            // Update, these modals are not drawn.
-            GUI.ModalWindow(0, new Rect((Screen.width * 0.05f), (Screen.height * 0.3f),
-                        (Screen.width * 0.9f), (Screen.height * 0.4f)), messageSuccessModal, string.Empty, string.Empty);
-
-        }
-
-        if (messageError) {
-            GUI.ModalWindow(0, new Rect(0, (Screen.height * 0.3f),
-                        Screen.width, (Screen.height * 0.4f)), messageErrorModal, string.Empty, string.Empty);
-        }
-
     }
 
     void OnGUI() {
@@ -674,6 +662,17 @@ public partial class menu : MonoBehaviour, IStoreListener {
             // refresh in case
             internetCheck();
             return;
+        }
+
+        if (messageSuccess) {
+            GUI.ModalWindow(0, new Rect((Screen.width * 0.05f), (Screen.height * 0.3f),
+                        (Screen.width * 0.9f), (Screen.height * 0.4f)), messageSuccessModal, string.Empty, string.Empty);
+
+        }
+
+        if (messageError) {
+            GUI.ModalWindow(0, new Rect(0, (Screen.height * 0.3f),
+                        Screen.width, (Screen.height * 0.4f)), messageErrorModal, string.Empty, string.Empty);
         }
     }
 

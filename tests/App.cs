@@ -98,8 +98,8 @@ namespace Tests
 		public static string Worlds { get { return Path.Combine(dataDir, "games", "com.mojang", "minecraftWorlds"); } }
 
 		// A world as the game keeps it: levelname.txt, level.dat (little-endian NBT) and db/ with
-		// CURRENT and the player's position record.
-		public static string World(string folder, string levelName, string playerPosition)
+		// CURRENT and the player's position record; padding adds a string tag of that many bytes.
+		public static string World(string folder, string levelName, string playerPosition, short padding = 0)
 		{
 			string world = Path.Combine(Worlds, folder);
 			Directory.CreateDirectory(Path.Combine(world, "db"));
@@ -111,6 +111,7 @@ namespace Tests
 			Tag(w, 10, string.Empty);
 			Tag(w, 8, "LevelName"); w.Write((short)levelName.Length); w.Write(Encoding.ASCII.GetBytes(levelName));
 			Tag(w, 4, "LastPlayed"); w.Write(1500000000L);
+			if (padding > 0) { Tag(w, 8, "Padding"); w.Write(padding); w.Write(new byte[padding]); }
 			w.Write((byte)0);
 			File.WriteAllBytes(Path.Combine(world, "level.dat"), BitConverter.GetBytes(8).Concat(BitConverter.GetBytes((int)nbt.Length)).Concat(nbt.ToArray()).ToArray());
 			return world;

@@ -13,7 +13,7 @@ namespace Tests
 		static void StartWithTwoWorlds(bool adsFail = false)
 		{
 			App.NewData();
-			App.World("w1", "My First World", "40 70 -20");
+			App.World("w1", "My First World", "40 70 -20", 9000);
 			App.World("w2", "Second World", "0 4 0");
 			App.Start(newData: false, adsFail: adsFail);
 			App.WaitFor("\" Medieval Village \"");
@@ -64,6 +64,7 @@ namespace Tests
 			Assert.StartsWith("My First World" + today, File.ReadAllText(Path.Combine(world, "levelname.txt")));
 
 			byte[] level = File.ReadAllBytes(Path.Combine(world, "level.dat"));
+			Assert.Equal(File.ReadAllBytes(Path.Combine(App.Worlds, "w1", "level.dat")).Length + 16, level.Length);
 			int name = IndexOf(level, "LevelName") + 9;
 			Assert.StartsWith("My First World" + today, Encoding.ASCII.GetString(level, name + 2, level[name]));
 			Assert.InRange(BitConverter.ToInt32(level, IndexOf(level, "LastPlayed") + 10), before - 1, before + 60);
@@ -92,13 +93,30 @@ namespace Tests
 		}
 
 		[Fact]
-		public void InstallWithNoWorldPickedInstallsNothing()
+		public void InstallWithNoWorldPickedAWorldGoneOrNoSchematicInstallsNothing()
 		{
 			StartWithTwoWorlds();
 			App.Run("click 0001/buttonDetails");
 			App.WaitFor("Width: ");
 			App.Run("click buttonInstall");
 			App.WaitFor("could not be installed, please select a world");
+
+			App.Run("click buttonInstallResultBack", "click 0001/buttonDetails");
+			App.WaitFor("Width: ");
+			File.Delete(Path.Combine(App.Worlds, "w1", "levelname.txt"));
+			App.Run("pick dropdownWorlds 1", "click buttonInstall");
+			App.WaitFor("could not be installed, please select a world");
+
+			string schematic = Path.Combine(App.content, "www.schematics-host.example/schematics/0001.schematic");
+			App.Run("click buttonInstallResultBack", "click 0001/buttonDetails");
+			App.WaitFor("Width: ");
+			File.Move(schematic, schematic + ".gone");
+			try
+			{
+				App.Run("pick dropdownWorlds 1", "click buttonInstall");
+				App.WaitFor("could not be installed, please select a world");
+			}
+			finally { File.Move(schematic + ".gone", schematic); }
 			Assert.Equal(2, Directory.GetDirectories(App.Worlds).Length);
 		}
 

@@ -16,6 +16,7 @@ namespace Tests
 			Assert.Equal("0.125,0.75", Uv("skin_classic/head", 2));
 			Assert.Equal("0.6875,0.375", Uv("skin_classic/arm_left", 3));
 			Assert.Equal("0.3125,0.4375", Uv("skin_64X64/jacket", 2));
+			Assert.Equal("0.75,0", Uv("skin_64X64/sleeve_left", 20));
 			Assert.Equal(24, App.Run("uv skin_64X64/sleeve_right").Trim().Split(' ').Length);
 		}
 
