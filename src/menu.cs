@@ -544,7 +544,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
 
 		// The header text height scales with the screen, for example 0.05 of a 1920 pixel screen
 		// gives 96 pixels.
-		mapListHeaderTextHeight = (int)((float)Screen.height * mapListHeaderTextHeightRatio);
+		mapListHeaderTextHeight = (int)(Screen.height * mapListHeaderTextHeightRatio);
 
         screenWithOld = Screen.width;
         // Falls back to an object named "panelContent" when no object named "mapList" is active.
@@ -624,7 +624,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
 		// The width is compared every frame, so a rotation or resize re-sizes the header, the
 		// scroll bar and every object tagged "map" once per change.
 		if(screenWithOld != Screen.width){
-			mapListHeaderTextHeight = (int)((float)Screen.height * mapListHeaderTextHeightRatio);
+			mapListHeaderTextHeight = (int)(Screen.height * mapListHeaderTextHeightRatio);
 
 			// A scrollBarWidth of zero means the scroll bar has not been built yet, so there is
 			// nothing to adjust.

@@ -221,7 +221,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 			searchResults[i, 1] = directoriesListSearchable[foundRows[i], 1];
 		}
 		mapSearchDialogImage.SetActive(false);
-		mapListSearch = Instantiate(mapListPreFab) as GameObject;
+		mapListSearch = Instantiate(mapListPreFab);
 		mapListSearch.transform.tag = "mapListSearch";
 		mapListCurrent = mapListSearch;
 		mapListCurrent.SetActive(true);

@@ -155,7 +155,7 @@ public partial class menu : MonoBehaviour, IStoreListener{
 			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-7, posBlocksLength==>" + posBlocksLength );
 
 			long blockCount = (long)width * height * length;
-			if (posBlocks == -1 || blockCount > (long)bt3.Length - posBlocksStart) {
+			if (posBlocks == -1 || blockCount > bt3.Length - posBlocksStart) {
 				Debug.LogError ( " //==>inside IEnumerator shematicsLoad(){...-7, schematic block data does not match its dimensions, bt3.Length==>" + bt3.Length );
 				schematicInstallFinished (false);
 				isSchematicInstallationCanceled = true;
@@ -176,14 +176,14 @@ public partial class menu : MonoBehaviour, IStoreListener{
 
 			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-7-2, path==>" + path );
 
-			var dirSelectedMap = mapDirectoriesDropDown [tempDropdown.value].ToString();  
+			var dirSelectedMap = mapDirectoriesDropDown [tempDropdown.value];  
 
 
 			if (dirSelectedMap != string.Empty && tempDropdown.value > 0) {
 				
-				backupSourceDirPath = mapDirectoriesDropDown [tempDropdown.value].ToString ();
+				backupSourceDirPath = mapDirectoriesDropDown [tempDropdown.value];
 				
-				var backupLevelNameTxt = ((string)(dirSelectedMap+"/levelname.txt"));
+				var backupLevelNameTxt = dirSelectedMap+"/levelname.txt";
 				Debug.LogError ( "==>//one thing==>2017-01-23_03_MCPE world/map leri backup yap==>MAX 30 chars==>sondan iki-uc karakteri _1, _11 diye, backupLevelNameTxt==>" + backupLevelNameTxt );
 				
 				if (File.Exists (backupLevelNameTxt)) {
@@ -385,7 +385,7 @@ public partial class menu : MonoBehaviour, IStoreListener{
 
 				Debug.LogWarning ( "==>in unity, just BEFORE tempPos = CRBinding.leveldbReturnLocalPlayerPos();-5" );
 				Debug.LogError ( "==>in unity, just BEFORE tempPos = CRBinding.leveldbReturnLocalPlayerPos();-7" );
-				int[] tempPos = CRBinding.leveldbReturnLocalPlayerPos (mapDirectoriesDropDown [tempDropdown.value].ToString () + "/db");
+				int[] tempPos = CRBinding.leveldbReturnLocalPlayerPos (mapDirectoriesDropDown [tempDropdown.value] + "/db");
 				Debug.LogWarning ( "==>in unity, just AFTER tempPos = CRBinding.leveldbReturnLocalPlayerPos();-3" );
 				Debug.LogError ( "==>in unity, just AFTER tempPos = CRBinding.leveldbReturnLocalPlayerPos();-4" );
 

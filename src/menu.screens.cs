@@ -255,7 +255,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 					Destroy(mapListFeatured);
 				}
 
-				mapListFeatured = Instantiate(mapListPreFab) as GameObject;
+				mapListFeatured = Instantiate(mapListPreFab);
 				mapListFeatured.transform.tag = "mapListFeatured"; //give the cloned gameobject this tag for later removal with the tag
 				mapListCurrent = mapListFeatured;
 				mapListCurrent.SetActive(true);
@@ -551,7 +551,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 	public void mapSubmitScreenshotsBrowse()
 	{
 		screenshotsRead();
-		mapListScreenshot = Instantiate(mapListPreFab) as GameObject;
+		mapListScreenshot = Instantiate(mapListPreFab);
 		mapListScreenshot.transform.tag = "mapListScreenshot"; //give the cloned gameobject this tag for later removal with the tag
 		mapListCurrent = mapListScreenshot;
 		mapListCurrent.SetActive(true);
