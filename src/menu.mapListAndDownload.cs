@@ -68,9 +68,8 @@ public partial class menu : MonoBehaviour, IStoreListener {
                     foreach (Transform header in mapListSearchHeaders) { if (header.tag == "textMapListHeader") { mapListSearchHeaderText = header.GetComponentInChildren<Text>(); mapsNumber = mapListPagesCount (mapListSearchable); if (mapListPagesCount (mapListSearchable) > 0) { mapListSearchHeaderText.text = "Page: " + pagesPageNumberToContinue + "/" + (mapListPagesCount (mapListSearchable)) + panelTitle; } else { mapListSearchHeaderText.text = "Page: " + pagesPageNumberToContinue + "/1" + panelTitle; } } }
 
                     if (scrollBarWidth == 0) { scrollBarAdjustWidth (); }
-                    Transform[] loadingBtnsTrans = null;
+                    Transform[] loadingBtnsTrans = panelName.GetComponentsInChildren<Transform> ();
                     Transform loadingBtnTran = null;
-                    loadingBtnsTrans = panelName.GetComponentsInChildren<Transform> ();
                     if (loadingBtnsTrans [0]) { foreach (Transform tempTran in loadingBtnsTrans) { if (tempTran.tag == "loadingButton") { loadingBtnTran = tempTran; } } }
 
                     if (mapListSearchable == null) { mapListPopulateLegacy (); }
@@ -88,9 +87,6 @@ public partial class menu : MonoBehaviour, IStoreListener {
 
                             if (!GameObject.Find (mapName))
                             {
-
-                                string url_text;
-                                if (localURL == true) { url_text = "file://" + mapListSearchable [jGlobal, 1]; } else { url_text = URL_ovh + mapListSearchable [jGlobal, 0] + "_name.txt"; }
 
                                 string url_image;
                                 if (localURL == true) { url_image = "file://" + mapListSearchable [jGlobal, 1]; } else { url_image = URL_ovh + mapListSearchable [jGlobal, 0] + ".jpg"; }
@@ -122,7 +118,6 @@ public partial class menu : MonoBehaviour, IStoreListener {
                                     if (newName.preferredWidth > Screen.width) { newName.rectTransform.offsetMax = new Vector3 (Screen.width, 0, 0); newName.alignment = TextAnchor.MiddleLeft; }
                                     mapScreenshotDynamicGlobal = newMap.GetComponentsInChildren<Image> ();
                                     Debug.LogError ("====================>mapScreenshotDynamicGlobal.Lenght==>" + mapScreenshotDynamicGlobal.Length);
-                                    Sprite resaleSprite = new Sprite ();
                                     www_textu[counterWww_textu] = new Texture2D(1, 1);
                                     www.LoadImageIntoTexture (www_textu [counterWww_textu]);
                                     www.Dispose ();
@@ -143,14 +138,10 @@ public partial class menu : MonoBehaviour, IStoreListener {
                                         newButton.name = mapName;
                                         newButton.tag = "map";
                                         mapListAdjustWidth (newMapButton);
-                                        Button b = newButton;
-                                        if (localURL == true) { AddListenerScrenshotSelect (b, mapListSearchable [jGlobal, 1], mapScreenshotDynamicGlobal [3].sprite); }
+                                        if (localURL == true) { AddListenerScrenshotSelect (newButton, mapListSearchable [jGlobal, 1], mapScreenshotDynamicGlobal [3].sprite); }
                                         else
                                         {
-                                            string newStr = mapName;
-                                            Sprite newSpr = mapScreenshotDynamicGlobal [3].sprite;
-                                            string newTxt = mapListSearchable [jGlobal, 1];
-                                            AddListener (b, newStr, newSpr, newTxt);
+                                            AddListener (newButton, mapName, mapScreenshotDynamicGlobal [3].sprite, mapListSearchable [jGlobal, 1]);
                                             mapListPopulateStart = int.Parse (mapName);
                                         }
 
@@ -227,10 +218,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
                     newButton.name = mapName;
                     newButton.tag = "map";
                     mapListAdjustWidth (newMapButton);
-                    string newStr = mapName;
-                    Sprite newSpr = mapScreenshotSpriteTemporary;
-                    string newTxt = www_text.text;
-                    AddListener (newButton, newStr, newSpr, newTxt);
+                    AddListener (newButton, mapName, mapScreenshotSpriteTemporary, www_text.text);
                     mapListPopulateStart = int.Parse (mapName);
                     loadingBtns [0].SetActive (true);
                     loadingBtns [0].transform.SetAsLastSibling ();
@@ -241,33 +229,33 @@ public partial class menu : MonoBehaviour, IStoreListener {
         }
     }
 
-    public void AddListener (Button b3, string str3, Sprite spr3, string txt3)
+    public void AddListener (Button mapButton, string mapName, Sprite screenshot, string mapTitle)
     {
 
-        Button[] buttonInstaller = b3.GetComponentsInChildren<Button> ();
-        if (buttonInstaller.Length > 1) { buttonInstaller [1].onClick.AddListener (() => { showSchematicDetails (buttonInstaller [1], str3, spr3, txt3); }); }
+        Button[] buttonInstaller = mapButton.GetComponentsInChildren<Button> ();
+        if (buttonInstaller.Length > 1) { buttonInstaller [1].onClick.AddListener (() => { showSchematicDetails (buttonInstaller [1], mapName, screenshot, mapTitle); }); }
 
     }
 
-    public void showSchematicDetails (Button b3, string str3, Sprite spr3, string txt3)
+    public void showSchematicDetails (Button detailsButton, string mapName, Sprite screenshot, string mapTitle)
     {
-        schematicsSelected = str3;
-        if (spr3) { GameObject selectedSchematicScreenshotDetail = GameObject.Find ("schematicScreenshotDetail"); if (selectedSchematicScreenshotDetail) {
+        schematicsSelected = mapName;
+        if (screenshot) { GameObject selectedSchematicScreenshotDetail = GameObject.Find ("schematicScreenshotDetail"); if (selectedSchematicScreenshotDetail) {
                 Image selectedSchematicScreenshotDetail2 = selectedSchematicScreenshotDetail.GetComponent<Image>();
                 if (selectedSchematicScreenshotDetail2) {
-                        selectedSchematicScreenshotDetail2.sprite = spr3;
+                        selectedSchematicScreenshotDetail2.sprite = screenshot;
                 }
             }
-            schematicScreenshot = spr3;
+            schematicScreenshot = screenshot;
             counterMemoryLeakName++;
         }
-        schematicTitle = txt3;
+        schematicTitle = mapTitle;
         menuShow ("mapSubmit");
     }
 
-    public void AddListenerScrenshotSelect (Button b4, string pathScreenshot2, Sprite screenshotTexture)
+    public void AddListenerScrenshotSelect (Button screenshotButton, string pathScreenshot, Sprite screenshotTexture)
     {
-        b4.onClick.AddListener (() => { mapSubmitScreenshotSelect (pathScreenshot2, screenshotTexture); });
+        screenshotButton.onClick.AddListener (() => { mapSubmitScreenshotSelect (pathScreenshot, screenshotTexture); });
     }
 
     public void mapSubmitScreenshotSelect (string pathScreenshot, Sprite screenshotTextu)
@@ -311,22 +299,22 @@ public partial class menu : MonoBehaviour, IStoreListener {
             Debug.LogError ("newImage not found==>screenshots/" + mapNameMapDetail, this);
         }
         Button[] panelDetailButtons = panelDetailContent.GetComponentsInChildren<Button> ();
-        Button b2 = panelDetailButtons [1]; string str2 = mapNameMapDetail; Sprite spr2 = screenshotDetail; string txt2 = mapTitleDetail;
-        b2.onClick.RemoveAllListeners ();
-        AddListener2 (b2, str2, spr2, txt2);
+        Button detailButton = panelDetailButtons [1];
+        detailButton.onClick.RemoveAllListeners ();
+        AddListener2 (detailButton, mapNameMapDetail, screenshotDetail, mapTitleDetail);
     }
 
-    private void AddListener2 (Button b2, string str2, Sprite spr2, string txt2)
+    private void AddListener2 (Button detailButton, string mapName, Sprite screenshot, string mapTitle)
     {
-        schematicsSelected = str2;
+        schematicsSelected = mapName;
     }
 
-    private void mapInstallShow (string mapName3, Sprite screenshot3, string mapTitle3)
+    private void mapInstallShow (string mapName, Sprite screenshot, string mapTitle)
     {
         showAdmobBanner ();
 
         if (isMapDownloading == true ) { Debug.Log( "===========================>inside mapInstallShow, isMapDownloading==>" + isMapDownloading + ", return ediyoruz!!!"); return; }
-        Debug.Log ("==>in mapInstallShow, mapName==>" + mapName3);
+        Debug.Log ("==>in mapInstallShow, mapName==>" + mapName);
         mapInstall.SetActive (true);
         mapListCurrent.SetActive (false);
         mapDetail.SetActive (false);
@@ -337,40 +325,38 @@ public partial class menu : MonoBehaviour, IStoreListener {
         menuLevel = 3;
         Debug.Log ("==>menuLevel==>" + menuLevel);
         Text mapInstallName = mapInstall.GetComponentInChildren<Text> ();
-        if (mapDebuggingAyiklama == true) { mapInstallName.text = string.Empty + mapName3 + "==>" + mapTitle3; } else { mapInstallName.text = string.Empty + mapTitle3; }
+        if (mapDebuggingAyiklama == true) { mapInstallName.text = string.Empty + mapName + "==>" + mapTitle; } else { mapInstallName.text = string.Empty + mapTitle; }
         isMapDownloading = true;
         Debug.Log ("===========================>inside mapInstallIsDownloading, isMapDownloading==>" + isMapDownloading);
-        mapNameGlobal = mapName3;
-        mapTitleGlobal = mapTitle3;
+        mapNameGlobal = mapName;
+        mapTitleGlobal = mapTitle;
         mapInstallNameGlobal = mapInstallName;
         mapInstallingContinues = true;
-        mapInstallCoroutine = StartCoroutine (mapInstallIsDownloading (mapName3, mapTitle3, mapInstallName));
+        mapInstallCoroutine = StartCoroutine (mapInstallIsDownloading (mapName, mapTitle, mapInstallName));
     }
 
-    private IEnumerator mapInstallIsDownloading (string mapName4, string mapTitle4, Text mapInstallNameDynamic4)
+    private IEnumerator mapInstallIsDownloading (string mapName, string mapTitle, Text mapInstallNameDynamic)
     {
-        Debug.Log ("======================================>inside mapInstallIsDownloading, mapName4==>" + mapName4);
-        mapTitle4 = "Schematics";
+        Debug.Log ("======================================>inside mapInstallIsDownloading, mapName==>" + mapName);
+        mapTitle = "Schematics";
         while (mapInstallingContinues == true)
         {
-            var url_www_map = URL_ovh + mapName4 + ".schematic";
+            var url_www_map = URL_ovh + mapName + ".schematic";
             www_map = new WWW (url_www_map);
             if (btnPlayOnMC == false) { btnPlayOnMC = GameObject.Find ("Button mapInstallPlayMap"); }
             Text textBtnPlayOnMC = null;
             if (btnPlayOnMC) { btnPlayOnMC.SetActive (true); textBtnPlayOnMC = btnPlayOnMC.GetComponentInChildren<Text> (); }
             while (!www_map.isDone)
             {
-                string progress = "downloaded " + (www_map.progress * 100).ToString () + "%...";
-                mapInstallNameDynamic4.text = mapTitle4 + " is being downloading (" + ((int) (www_map.progress * 100)).ToString () + "%)";
-                if (textBtnPlayOnMC != null) { textBtnPlayOnMC.text = mapTitle4 + " is being downloading (" + ((int) (www_map.progress * 100)).ToString () + "%)"; }
+                mapInstallNameDynamic.text = mapTitle + " is being downloading (" + ((int) (www_map.progress * 100)).ToString () + "%)";
+                if (textBtnPlayOnMC != null) { textBtnPlayOnMC.text = mapTitle + " is being downloading (" + ((int) (www_map.progress * 100)).ToString () + "%)"; }
                 yield return null;
             }
 
             if (string.IsNullOrEmpty (www_map.error) == false) {
 
-                url_www_map = URL_cloudfront + mapName4 + "/map.zip";
+                url_www_map = URL_cloudfront + mapName + "/map.zip";
                 www_map.Dispose ();
-                www_map = null;
                 www_map = new WWW (url_www_map);
 
                 if (btnPlayOnMC == false) { btnPlayOnMC = GameObject.Find ("Button mapInstallPlayMap"); }
@@ -379,21 +365,20 @@ public partial class menu : MonoBehaviour, IStoreListener {
 
                 while (!www_map.isDone)
                 {
-                    string progress = "downloaded " + (www_map.progress * 100).ToString () + "%...";
-                    mapInstallNameDynamic4.text = mapTitle4 + " is being downloading ( " + ((int) (www_map.progress * 100)).ToString () + "% )";
-                    if (textBtnPlayOnMC != null) { textBtnPlayOnMC.text = mapTitle4 + " is being downloading (" + ((int) (www_map.progress * 100)).ToString () + "%)"; }
+                    mapInstallNameDynamic.text = mapTitle + " is being downloading ( " + ((int) (www_map.progress * 100)).ToString () + "% )";
+                    if (textBtnPlayOnMC != null) { textBtnPlayOnMC.text = mapTitle + " is being downloading (" + ((int) (www_map.progress * 100)).ToString () + "%)"; }
                     yield return null;
                 }
 
                 if (string.IsNullOrEmpty (www_map.error) == false) {
-                    mapInstallNameDynamic4.text = mapTitle4 + " could not be downloaded, please try again.";
+                    mapInstallNameDynamic.text = mapTitle + " could not be downloaded, please try again.";
                     isMapDownloading = false;
                     mapInstallingContinues = false;
                     yield break;
                 }
             }
 
-            mapInstallNameDynamic4.text = mapTitle4 + " is being installed, please wait!";
+            mapInstallNameDynamic.text = mapTitle + " is being installed, please wait!";
             isMapDownloading = false;
             Debug.Log ("===========================>inside mapInstallIsDownloading, isMapDownloading==>" + isMapDownloading);
 
@@ -403,9 +388,8 @@ public partial class menu : MonoBehaviour, IStoreListener {
             if (File.Exists(fullPath) == true) { File.Delete (fullPath); }
             File.WriteAllBytes (fullPath, www_map.bytes);
 
-            string tempMessageInstalled = string.Empty;
-            tempMessageInstalled = " has been installed, happy crafting.";
-            if (mapDebuggingAyiklama == true) { mapInstallNameDynamic4.text = " " + mapName4 + "==>" + mapTitle4 + tempMessageInstalled; } else { mapInstallNameDynamic4.text = " " + mapTitle4 + tempMessageInstalled; }
+            string tempMessageInstalled = " has been installed, happy crafting.";
+            if (mapDebuggingAyiklama == true) { mapInstallNameDynamic.text = " " + mapName + "==>" + mapTitle + tempMessageInstalled; } else { mapInstallNameDynamic.text = " " + mapTitle + tempMessageInstalled; }
 
             if (btnPlayOnMC && btnShareWithFriends)
             {
@@ -427,14 +411,14 @@ public partial class menu : MonoBehaviour, IStoreListener {
             {
                 Button shareBtn = btnShareWithFriends.GetComponentInChildren<Button> ();
                 shareBtn.onClick.RemoveAllListeners ();
-                shareBtn.onClick.AddListener (() => { shareMapFromUnity (mapTitle4); });
+                shareBtn.onClick.AddListener (() => { shareMapFromUnity (mapTitle); });
                 Text shareBtnText = btnShareWithFriends.GetComponentInChildren<Text> ();
-                shareBtnText.text = "Share " + mapTitle4 + " with your friends.";
+                shareBtnText.text = "Share " + mapTitle + " with your friends.";
             }
 
-            string tempMessagePlayOnMC = string.Empty; tempMessagePlayOnMC = "Play " + mapTitle4 + " on Minecraft."; if (btnPlayOnMC) { textBtnPlayOnMC = btnPlayOnMC.GetComponentInChildren<Text> (); textBtnPlayOnMC.text = tempMessagePlayOnMC; }
+            string tempMessagePlayOnMC = "Play " + mapTitle + " on Minecraft."; if (btnPlayOnMC) { textBtnPlayOnMC = btnPlayOnMC.GetComponentInChildren<Text> (); textBtnPlayOnMC.text = tempMessagePlayOnMC; }
 
-            mapUnzipNativeAnd (mapName4);
+            mapUnzipNativeAnd (mapName);
             mapInstallingContinues = false;
         }
     }
