@@ -763,7 +763,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
     // POST METHODS START
 
 	// copies file FROM resource folder to overall harddisk
-    //STEP#3: LOCAL/NATIVE POST METHOD
+    // LOCAL/NATIVE POST METHOD
     public void mapUnzipNativeAnd(string mapName){
         Debug.Log("==>inside mapUnzipNativeAnd ...");
 
@@ -788,7 +788,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
         Debug.Log("==>after, 3, intTemp==>" + intTemp);
     }
 
-    // STEP#3: PRODUCTION POST METHODS END
+    // PRODUCTION POST METHODS END
     
     public void messageSuccessResetFromUnity(){
         Debug.Log("==>inside messageSuccessResetFromUnity ...");

@@ -40,7 +40,6 @@ public partial class menu : MonoBehaviour, IStoreListener
 			// file is directories.txt.
 			if (!string.IsNullOrEmpty (directoriesListFetchRequest.error)) {
 				
-				directoriesListFetchRequest = null;
 				string tempURL_cloudfront = URL_cloudfront + "globals/directories.txt";
 				directoriesListFetchRequest = new WWW (tempURL_cloudfront);
 				yield return directoriesListFetchRequest;
@@ -64,7 +63,6 @@ public partial class menu : MonoBehaviour, IStoreListener
 			yield return mapsFeaturedRequest;
 			
 			if (!string.IsNullOrEmpty (mapsFeaturedRequest.error)) {
-				mapsFeaturedRequest = null;
 				string tempURL_cloudfront_featured = URL_cloudfront + "globals/featured.txt";
 				mapsFeaturedRequest = new WWW (tempURL_cloudfront_featured);
 				yield return mapsFeaturedRequest;
@@ -158,8 +156,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 		}
 
 		DirectoryInfo tempMapSubmitDirInfo = new DirectoryInfo (path);
-		DirectoryInfo[] tempDirectories = null;
-		tempDirectories = tempMapSubmitDirInfo.GetDirectories ("*");
+		DirectoryInfo[] tempDirectories = tempMapSubmitDirInfo.GetDirectories ("*");
 		int tempDirectoryAloneCounter = 0;
 		int counter = 0;
 		int tempDirectoryAloneLength = tempDirectories.Length;

@@ -280,7 +280,6 @@ public partial class menu : MonoBehaviour, IStoreListener{
 					
 					
 					
-					newLevelName = string.Empty; 
 					newLevelName = currentLevelName + DateTime.Now.ToString ("yyyy-MM-dd HH-mm");
 					
 					byte[] levelDat2 = chunkReadTemp; 

@@ -343,8 +343,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 			case "contactForm":
 				panelInAppContact.SetActive(true);
 
-				Text textContactForm = null;
-				textContactForm = GameObject.Find("textContactForm").GetComponentInChildren<Text>();
+				Text textContactForm = GameObject.Find("textContactForm").GetComponentInChildren<Text>();
 				if (textContactForm != null)
 				{
 					textContactForm.text = this.textContactForm;
@@ -412,8 +411,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 				// into persistent storage.
 				if ((directoryReadNumber() < 1) && isNoMapHelpVideoShowedAraMessage)
 				{
-					string tempPath = string.Empty;
-					tempPath = Application.streamingAssetsPath + "/gamesCopy/";
+					string tempPath = Application.streamingAssetsPath + "/gamesCopy/";
 
 					Debug.LogError("==========================================>inside case noMapHelpVideo:, tempPath==>" + tempPath + ", Application.persistentDataPath==>" + Application.persistentDataPath + "/");
 					DirectoryCopy(tempPath, Application.persistentDataPath + "/", true, true);
@@ -562,10 +560,8 @@ public partial class menu : MonoBehaviour, IStoreListener
 	{
 		string folderPath = Application.persistentDataPath + "/screenshots/";
 
-		string path = folderPath;
-		DirectoryInfo d = new DirectoryInfo(path);
+		DirectoryInfo d = new DirectoryInfo(folderPath);
 		FileInfo[] Files = d.GetFiles("*.png");
-		screenshotsResults = null;
 		// Sized to the exact file count, one row per PNG: column 0 holds the file's string form,
 		// and column 1 holds its full path. With no files, the table is 0 by 2.
 		screenshotsResults = new string[Files.Length, 2];
@@ -673,12 +669,10 @@ public partial class menu : MonoBehaviour, IStoreListener
 		// The nested call hides every other panel, so the message replaces the current screen
 		// until Continue is pressed.
 		menuShow("messages");
-		GameObject go;
-		go = GameObject.Find("canvasMessages");
+		GameObject go = GameObject.Find("canvasMessages");
 		if (go)
 		{
-			int tempCanvasNewRenderOrder;
-			tempCanvasNewRenderOrder = go.transform.GetSiblingIndex();
+			int tempCanvasNewRenderOrder = go.transform.GetSiblingIndex();
 			// Moves the messages canvas ten places later among its siblings.
 			go.transform.SetSiblingIndex(tempCanvasNewRenderOrder + 10);
 		}
