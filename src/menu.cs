@@ -131,7 +131,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
 
     public Image[] mapScreenshotDynamicGlobal;
 
-    byte[] bt3;
+    byte[] schematicNbt;
     Sprite schematicScreenshot;
     Sprite imageSchematicResultScreenshot;
 
@@ -269,7 +269,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
     RectTransform scrollBarRectTransform;
     float scrollBarWidthRatio = 0.05f;
     int scrollBarWidth = 0;
-	int screenWithOld;
+	int screenWidthOld;
 
     bool interstitalAdIsRequested = false;
     bool rewardedAdIsRequested = false;
@@ -546,7 +546,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
 		// gives 96 pixels.
 		mapListHeaderTextHeight = (int)(Screen.height * mapListHeaderTextHeightRatio);
 
-        screenWithOld = Screen.width;
+        screenWidthOld = Screen.width;
         // Falls back to an object named "panelContent" when no object named "mapList" is active.
         if (panelContent == null) { // NOW main list
             panelContent = GameObject.Find("panelContent");
@@ -623,7 +623,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
 
 		// The width is compared every frame, so a rotation or resize re-sizes the header, the
 		// scroll bar and every object tagged "map" once per change.
-		if(screenWithOld != Screen.width){
+		if(screenWidthOld != Screen.width){
 			mapListHeaderTextHeight = (int)(Screen.height * mapListHeaderTextHeightRatio);
 
 			// A scrollBarWidth of zero means the scroll bar has not been built yet, so there is
@@ -631,7 +631,7 @@ public partial class menu : MonoBehaviour, IStoreListener {
 			if(scrollBarWidth != 0)
                 scrollBarAdjustWidth();
 
-            screenWithOld = Screen.width;
+            screenWidthOld = Screen.width;
 
 			GameObject[] maps = GameObject.FindGameObjectsWithTag("map");
 			foreach(GameObject map in maps){

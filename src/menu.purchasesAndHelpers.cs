@@ -178,7 +178,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 	}
 
 	// The list's own next and prev page buttons; listeners are set once a list.
-	void buttonsLambdaActinos(string mapListName) {
+	void buttonsLambdaActions(string mapListName) {
 		GameObject mapListObject = panelContent;
 		string mapListType = "mapsAll";
 		if (mapListName == "mapsFeatured") {
@@ -307,7 +307,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 	// ------------------======**** SCHEMATIC
 
 	// gzip keeps the inflated size (modulo 2^32) in its last four bytes, little-endian.
-	int testingEncapsulate(byte[] gzipBytes) {
+	int gzipUncompressedSize(byte[] gzipBytes) {
 		int n = gzipBytes.Length;
 		if (n < 4) {
 			return 0;
@@ -327,7 +327,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 			Debug.Log(www.error);
 			yield break;
 		}
-		byte[] schematicBytes = new byte[testingEncapsulate(www.bytes)];
+		byte[] schematicBytes = new byte[gzipUncompressedSize(www.bytes)];
 		lzip.unGzip(www.bytes, schematicBytes, true, true);
 		widthLocation = shematicsDimension(schematicBytes, "Width");
 		lengthLocation = shematicsDimension(schematicBytes, "Length");

@@ -43,11 +43,11 @@ public partial class menu : MonoBehaviour, IStoreListener{
 			www.Dispose();
 			www = null;
 			GC.Collect ();
-			int decompressed_LenTemp = testingEncapsulate (bytes); 
-			bt3 = new byte[decompressed_LenTemp];
+			int decompressed_LenTemp = gzipUncompressedSize (bytes); 
+			schematicNbt = new byte[decompressed_LenTemp];
 			GC.Collect ();
 
-			int decompress_gzip_result = lzip.unGzip (bytes, bt3, true, true); 
+			int decompress_gzip_result = lzip.unGzip (bytes, schematicNbt, true, true); 
 
 			bytes = null;
 			GC.Collect ();
@@ -67,18 +67,18 @@ public partial class menu : MonoBehaviour, IStoreListener{
 			Debug.LogError ( " //==>inside IEnumerator shematicsLoad(){...-3, schematicsSelected-3==>, AFTER lzma.doDecompress7zip( " + Application.persistentDataPath + "/games/com.mojang/minecraftWorlds/0001.7z, " + Application.persistentDataPath + "/games/com.mojang/minecraftWorlds/" );
 
 			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-4, schematics file loaded..." );
-			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-5, bt3.Length==>" + bt3.Length );
+			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-5, schematicNbt.Length==>" + schematicNbt.Length );
 
 
-			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, bt3[ 0 ]==>" + bt3 [0] );
-			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, bt3[ 1 ]==>" + bt3 [1] );
-			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, bt3[ 2 ]==>" + bt3 [2] );
-			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, bt3[ 15 ]==>" + bt3 [15]  );
-			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, bt3[ 16 ]==>" + bt3 [16] );
-			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, bt3[ 17 ]==>" + bt3 [17] );
-			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, bt3[ 18 ]==>" + bt3 [18]  );
-			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, bt3[ 19 ]==>" + bt3 [19]  );
-			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, bt3[ 20 ]==>" + bt3 [20]  );
+			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, schematicNbt[ 0 ]==>" + schematicNbt [0] );
+			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, schematicNbt[ 1 ]==>" + schematicNbt [1] );
+			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, schematicNbt[ 2 ]==>" + schematicNbt [2] );
+			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, schematicNbt[ 15 ]==>" + schematicNbt [15]  );
+			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, schematicNbt[ 16 ]==>" + schematicNbt [16] );
+			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, schematicNbt[ 17 ]==>" + schematicNbt [17] );
+			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, schematicNbt[ 18 ]==>" + schematicNbt [18]  );
+			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, schematicNbt[ 19 ]==>" + schematicNbt [19]  );
+			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, schematicNbt[ 20 ]==>" + schematicNbt [20]  );
 
 
 
@@ -87,7 +87,7 @@ public partial class menu : MonoBehaviour, IStoreListener{
 
 
 			var wtemp = new byte[]{(byte)'W',(byte)'i',(byte)'d',(byte)'t',(byte)'h'};
-			var posWidth = findBytes(wtemp, bt3);
+			var posWidth = findBytes(wtemp, schematicNbt);
 			
 			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-7, posWidth==>" + posWidth );
 			
@@ -97,13 +97,13 @@ public partial class menu : MonoBehaviour, IStoreListener{
 			}
 			
 			
-			var width = 256 * bt3 [posWidth + wtemp.Length] + bt3 [posWidth + wtemp.Length + 1];
+			var width = 256 * schematicNbt [posWidth + wtemp.Length] + schematicNbt [posWidth + wtemp.Length + 1];
 			
 			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, width==>" + width );
 			
 			
 			var ltemp = new byte[]{(byte)'L',(byte)'e',(byte)'n',(byte)'g',(byte)'t',(byte)'h'};
-			var posfindLength = findBytes(ltemp, bt3);
+			var posfindLength = findBytes(ltemp, schematicNbt);
 			
 			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-7, posfindLength==>" + posfindLength );
 			
@@ -112,13 +112,13 @@ public partial class menu : MonoBehaviour, IStoreListener{
 				yield break;
 			}
 			
-			var length = 256 * bt3 [posfindLength + ltemp.Length] + bt3 [posfindLength + ltemp.Length + 1];
+			var length = 256 * schematicNbt [posfindLength + ltemp.Length] + schematicNbt [posfindLength + ltemp.Length + 1];
 			
 			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, length==>" + length );
 			
 			
 			var htemp = new byte[]{(byte)'H',(byte)'e',(byte)'i',(byte)'g',(byte)'h',(byte)'t'};
-			var posHeight = findBytes(htemp, bt3);
+			var posHeight = findBytes(htemp, schematicNbt);
 			
 			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-7, posHeight==>" + posHeight );
 			
@@ -127,14 +127,14 @@ public partial class menu : MonoBehaviour, IStoreListener{
 				yield break;
 			}
 
-			var height = 256 * bt3 [posHeight + htemp.Length] + bt3 [posHeight + htemp.Length + 1];
+			var height = 256 * schematicNbt [posHeight + htemp.Length] + schematicNbt [posHeight + htemp.Length + 1];
 			
 			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-6, height==>" + height );
 			
 			
 			var blocksTemp = new byte[]{
 				(byte)'B',(byte)'l',(byte)'o',(byte)'c',(byte)'k',(byte)'s'};
-			var posBlocks = findBytes(blocksTemp, bt3);
+			var posBlocks = findBytes(blocksTemp, schematicNbt);
 
 
 			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-7, posBlocks==>" + posBlocks );
@@ -155,8 +155,8 @@ public partial class menu : MonoBehaviour, IStoreListener{
 			Debug.LogWarning ( " //==>inside IEnumerator shematicsLoad(){...-7, posBlocksLength==>" + posBlocksLength );
 
 			long blockCount = (long)width * height * length;
-			if (posBlocks == -1 || blockCount > bt3.Length - posBlocksStart) {
-				Debug.LogError ( " //==>inside IEnumerator shematicsLoad(){...-7, schematic block data does not match its dimensions, bt3.Length==>" + bt3.Length );
+			if (posBlocks == -1 || blockCount > schematicNbt.Length - posBlocksStart) {
+				Debug.LogError ( " //==>inside IEnumerator shematicsLoad(){...-7, schematic block data does not match its dimensions, schematicNbt.Length==>" + schematicNbt.Length );
 				schematicInstallFinished (false);
 				isSchematicInstallationCanceled = true;
 				yield break;
@@ -223,8 +223,8 @@ public partial class menu : MonoBehaviour, IStoreListener{
 					File.WriteAllText (backupDirectoryPath+"/levelname.txt",tempBackupMapNameText);
 					
 					
-					var str3 = File.ReadAllText (dirSelectedMap+"/level.dat");
-					byte[] levelDat = System.Text.Encoding.UTF8.GetBytes (str3);
+					var levelDatText = File.ReadAllText (dirSelectedMap+"/level.dat");
+					byte[] levelDat = System.Text.Encoding.UTF8.GetBytes (levelDatText);
 					
 					Debug.LogError ( "==>//one thing==>2017-01-24_02_evelname.txt tek basina yetmiyor==>level.dat da LevelName pos + LevelName.Lenght + levelNameText.Lenght, dirSelectedMap==>" + dirSelectedMap);
 					
@@ -377,9 +377,9 @@ public partial class menu : MonoBehaviour, IStoreListener{
 
 
 				var schematicBlocks = new int[width * length * height];
-				Debug.LogWarning ( "//removed==>wating 7 seconds!!!. " + schematicBlocks.Length + ", " + bt3.Length + ", " + length + ", " + width + ", " + height );
-				byte[] schematicBytes = bt3;
-				Debug.LogWarning ( "//removed==>wating 7 seconds!!!. " + schematicBlocks.Length + ", " + bt3.Length );
+				Debug.LogWarning ( "//removed==>wating 7 seconds!!!. " + schematicBlocks.Length + ", " + schematicNbt.Length + ", " + length + ", " + width + ", " + height );
+				byte[] schematicBytes = schematicNbt;
+				Debug.LogWarning ( "//removed==>wating 7 seconds!!!. " + schematicBlocks.Length + ", " + schematicNbt.Length );
 
 
 				Debug.LogWarning ( "==>in unity, just BEFORE tempPos = CRBinding.leveldbReturnLocalPlayerPos();-5" );

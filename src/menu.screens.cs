@@ -92,7 +92,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 					pagesPageNumberToContinue = 1;
 					isMapListFirst = false;
 					mapListPagesPreparing("mapsAll");
-					buttonsLambdaActinos("mapList");
+					buttonsLambdaActions("mapList");
 				}
 
 				if (isLocationIAPurchased)
@@ -261,7 +261,7 @@ public partial class menu : MonoBehaviour, IStoreListener
 				mapListCurrent.SetActive(true);
 				menuLevel = 6;
 
-				buttonsLambdaActinos("mapsFeatured");//add listener scripts to the buttons - needs to be called once after instantiate
+				buttonsLambdaActions("mapsFeatured");//add listener scripts to the buttons - needs to be called once after instantiate
 				// When the flag is set, it keeps the current page and clears the flag. Otherwise
 				// paging restarts at page 1.
 				if (buttonBackMapDetailDenGeliyor)
